@@ -1,0 +1,9 @@
+namespace Steps.Controls
+{
+    public enum MovementDirection
+    {
+        Clockwise,
+        AntiClockwise,
+        None
+    }
+}

@@ -1,0 +1,9 @@
+using Android.Media;
+
+namespace WearBeeping.Common
+{
+    public interface IAudioManager
+    {
+        int GetStreamVolume(Stream stream);
+    }
+}

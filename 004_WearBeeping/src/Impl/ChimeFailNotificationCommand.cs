@@ -1,0 +1,35 @@
+using Android.App;
+using Android.Content;
+
+namespace WearBeeping.Impl.Receiver
+{
+    public class ChimeFailNotificationCommand : IPlaySoundReceiverCommand
+    {
+        public static int TimeChangedFailNotification = 1;
+        public static int TrialDaysElapsedFailNotification = 2;
+
+        private readonly NotificationService notificationService;
+
+        public ChimeFailNotificationCommand(NotificationService notificationService)
+        {
+            this.notificationService = notificationService;
+        }
+        
+        public void Execute(Context context, Intent intent)
+        {
+            var userSettings = new UserPreferences(context);
+
+            var userSetting = intent.GetIntExtra("type", 0);
+            if (userSetting == TimeChangedFailNotification)
+            {
+                notificationService.NotifyUserAboutDisablingServiceIfFreeVersion(context, userSettings.IsFreeVersion);
+                return;
+            }
+
+            if (userSetting == TrialDaysElapsedFailNotification)
+            {
+                notificationService.NofityUserThatTrialDaysHasBeenElapsed(context, userSettings.IsFreeVersion);
+            }
+        }
+    }
+}

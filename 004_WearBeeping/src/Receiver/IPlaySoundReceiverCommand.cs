@@ -1,0 +1,7 @@
+using Android.Content;
+
+namespace WearBeeping.Impl.Receiver {
+    public interface IPlaySoundReceiverCommand {
+        void Execute(Context context, Intent intent);
+    }
+}

@@ -1,0 +1,6 @@
+using Android.Content;
+using WearBeeping.Common;
+
+namespace WearBeeping.Impl.Receiver {
+    public delegate IAudioManager GetAudioManagerDelegate(Context ctx);
+}

@@ -1,0 +1,3 @@
+namespace WearBeeping.Receiver{
+    public delegate long GetElapsedRealTimeDelegate();
+}

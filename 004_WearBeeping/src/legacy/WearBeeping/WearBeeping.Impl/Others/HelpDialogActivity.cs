@@ -1,0 +1,64 @@
+using Android.App;
+using Android.Content;
+using Android.Graphics.Drawables;
+using Android.OS;
+using Android.Views;
+using Android.Widget;
+using WearBeeping.Common;
+
+namespace WearBeeping.Impl
+{
+    [Activity(Label = "HelpDialogActivity")]
+    public class HelpDialogActivity : Activity 
+    {
+        private int helpIndex = 1;
+        private int lastHelpImageIndex = 5;
+        private string helpFilePrefix = "help";
+        private ImageView imagView;
+        protected override void OnCreate(Bundle savedInstanceState)
+        {
+            base.OnCreate(savedInstanceState);
+            var providedHelpFilePrefix = Intent.GetStringExtra("help_file_prefix");
+            helpFilePrefix = string.IsNullOrEmpty(providedHelpFilePrefix) ? "help" : providedHelpFilePrefix;
+
+            lastHelpImageIndex = Intent.GetIntExtra("last_image_index", 0);
+
+            SetContentView(Resource.Layout.HelpDialog);
+            imagView = FindViewById<ImageView>(Resource.Id.ImageView);
+            imagView.SetImageDrawable(GetImageByIndex(helpIndex));
+            imagView.Click += ImagView_Click;
+        }
+
+        private void ImagView_Click(object sender, System.EventArgs e)
+        {
+            if(helpIndex == lastHelpImageIndex)
+            {
+                Finish();
+            }
+            else
+            {
+                helpIndex++;
+                UpdateImage();
+            }
+        }
+
+        private void UpdateImage()
+        {
+            imagView.SetImageDrawable(GetImageByIndex(helpIndex));
+            imagView.Invalidate();
+        }
+
+        private Drawable GetImageByIndex(int index)
+        {
+            int helpResourceId = Resource.Drawable.help_1;
+            var fieldInfo = typeof(Resource.Drawable).GetField(string.Format("{0}_{1}",helpFilePrefix, index), System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public);
+            if (fieldInfo != null)
+            {
+                helpResourceId = (int)fieldInfo.GetValue(null);
+            }
+
+            return GetDrawable(helpResourceId);
+        }
+    }
+
+}
