@@ -87,7 +87,7 @@ namespace WearBeeping.Common
             return calendar;
         }
 
-        private GregorianCalendar InitCalendarWith0Seconds(DateTime now)
+        private Calendar InitCalendarWith0Seconds(DateTime now)
         {
             var calendar = new GregorianCalendar();
             calendar.Set(now.Year, now.Month - 1, now.Day, now.Hour, now.Minute, 0);

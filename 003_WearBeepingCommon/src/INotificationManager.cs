@@ -10,5 +10,5 @@ namespace WearBeeping.Common
         bool IsDnDMode { get; }
     }
 
-    public enum DnDMode { Both, Vibration, None }
+    public enum DnDMode { Both, Vibration, None, OnlyChime, Silent, Off = Both, All = Both, OnlyVibration = Vibration }
 }

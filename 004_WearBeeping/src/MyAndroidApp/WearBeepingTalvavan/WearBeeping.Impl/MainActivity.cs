@@ -285,7 +285,7 @@ namespace WearBeeping.Impl
                 userPreferences.SelectedSoundIndex = 1;
                 userPreferences.IsCustomIntervalEnabled = true;
                 userPreferences.IsVibrationEnabled = true;
-                userPreferences.HourlyVibrationMode = VibrationModeEnum.None;
+                userPreferences.HourlyVibrationMode = VibrationModeEnum.Pattern;
                 userPreferences.CustomIntervalValue = 30;
                 userPreferences.WakeDays = new List<int>();
                 userPreferences.DnDMode = DnDMode.None;

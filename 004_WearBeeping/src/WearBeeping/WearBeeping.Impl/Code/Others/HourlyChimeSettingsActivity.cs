@@ -195,7 +195,7 @@ namespace WearBeeping.Impl
             }
             else
             {
-                userPreferences.HourlyVibrationMode = userPreferences.HourlyVibrationMode == VibrationModeEnum.Basic ? VibrationModeEnum.Intense : userPreferences.HourlyVibrationMode == VibrationModeEnum.Intense ? VibrationModeEnum.Calibration : VibrationModeEnum.Basic;
+                userPreferences.HourlyVibrationMode = userPreferences.HourlyVibrationMode == VibrationModeEnum.Single ? VibrationModeEnum.Double : userPreferences.HourlyVibrationMode == VibrationModeEnum.Double ? VibrationModeEnum.Pattern : VibrationModeEnum.Single;
                 (sender as MenuItem).SecondaryLabel = CurrentVibrationMode;
                 menuControl.Invalidate();
                 var virationPattern = VibrationUtil.GetVibrationPatternForHour(4, userPreferences.HourlyVibrationMode);
