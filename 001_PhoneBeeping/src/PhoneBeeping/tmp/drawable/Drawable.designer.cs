@@ -11,6 +11,7 @@ namespace PhoneBeeping {
 		}
 		
 		public static void UpdateIdValues() {
+			global::Steps.Controls.Resource.Drawable.done = global::PhoneBeeping.Resource.Drawable.done;
 			global::WearBeeping.Impl.Resource.Attribute.hourFormat = global::PhoneBeeping.Resource.Attribute.hourFormat;
 			global::WearBeeping.Impl.Resource.Drawable.alarm_off = global::PhoneBeeping.Resource.Drawable.alarm_off;
 			global::WearBeeping.Impl.Resource.Drawable.alarm_off_disabled = global::PhoneBeeping.Resource.Drawable.alarm_off_disabled;
