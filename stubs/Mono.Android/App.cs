@@ -332,10 +332,7 @@ namespace Android.App
 
         public void Cancel(int id)
         {
-            if (Device.Notifications.Remove(id))
-            {
-                Device.Log("NotificationManager", $"removed id={id}");
-            }
+            Device.Log("NotificationManager", Device.Notifications.Remove(id) ? $"removed id={id}" : $"cancel id={id}: none posted");
         }
     }
 }

@@ -39,15 +39,23 @@ namespace WearBeeping.Impl.Receiver
                     INotificationManager notificationManager = getNotificationManager(context);
                     VolumeCalculationStrategy volumeCalculationStrategy = new VolumeCalculationStrategy(context, getNotificationManager, getAudioManager);
 
-                    int currentVolume = volumeCalculationStrategy.Execute(userSettings.IsFreeVersion, userSettings.IsSoundEnabled, userSettings.Volume, 
+                    bool isSoundEnabled = intentAction == "hour_beep" ? userSettings.IsSoundEnabled : userSettings.IsCustomPeriodSoundEnabled;
+                    int currentVolume = volumeCalculationStrategy.Execute(userSettings.IsFreeVersion, isSoundEnabled, userSettings.Volume, 
                         PlaySoundReceiver.MinVolumeWhenSystemMuted, userSettings.DnDMode);
+                    bool canVibrate = !notificationManager.IsDnDMode || userSettings.DnDMode != DnDMode.OnlyChime;
 
                     if (intentAction == "hour_beep")
                     {
                         if (now.Minute == 0 && (!notificationManager.IsDnDMode || userSettings.DnDMode != DnDMode.Silent))
                         {
-                            PlayHourlySound(context, userSettings.SelectedSoundIndex, currentVolume, userSettings.IsVibrationEnabled, 
+                            PlayHourlySound(context, userSettings.SelectedSoundIndex, currentVolume, userSettings.IsVibrationEnabled && canVibrate, 
                                 userSettings.HourlyVibrationMode);
+                        }
+
+                        if (!userSettings.IsFeedbackSent && (now - (userSettings.LastFeedbackNotificationDate ?? now)).TotalDays >= PlaySoundReceiver.FeedbackNotificationDaysPeriod)
+                        {
+                            new NotificationService(getSoundByResource, getNotificationManager).SendFeedbackNotification(context, currentVolume, userSettings.IsFreeVersion);
+                            userSettings.LastFeedbackNotificationDate = now;
                         }
 
                         scheduleService.ScheduleNextAwakeHourAlarm(context, userSettings);
@@ -63,7 +71,7 @@ namespace WearBeeping.Impl.Receiver
                                     .WithVolume(currentVolume)
                                     .WithVibrationPattern(VibrationUtil.HalfHourPattern);
 
-                                halfHourSound.Play(userSettings.IsVibrationEnabled);
+                                halfHourSound.Play(userSettings.IsCustomPeriodVibrationEnabled && canVibrate);
                             }
 
                             scheduleService.ScheduleNextAwakeCustomIntervalAlarm(context, userSettings);

@@ -31,6 +31,7 @@ namespace WearBeeping.Impl.Receiver {
         public void NofityUserThatTrialDaysHasBeenElapsed(
             Context context,
             bool isFreeVersion) {
+            getNotificationManager(context).NofityUserThatTrialDaysHasBeenElapsed(context);
             ISound nsound = getSoundByResource(context, Resource.Raw.notification);
             int vol = isFreeVersion ? Math.Max(context.GetCurrentSystemVolume(), PlaySoundReceiver.MinVolumeWhenSystemMuted) : context.GetCurrentSystemVolume();
             nsound.WithVibrationPattern(VibrationUtil.NotificationBeep);
@@ -41,6 +42,7 @@ namespace WearBeeping.Impl.Receiver {
         public void NotifyUserAboutDisablingServiceIfFreeVersion(
             Context context,
             bool isFreeVersion) {
+            getNotificationManager(context).NotifyUserAboutDisablingServiceIfFreeVersion(context);
             ISound nsound = getSoundByResource(context, Resource.Raw.notification);
             int vol = isFreeVersion ? Math.Max(context.GetCurrentSystemVolume(), PlaySoundReceiver.MinVolumeWhenSystemMuted) : context.GetCurrentSystemVolume();
             nsound.WithVibrationPattern(VibrationUtil.NotificationBeep);

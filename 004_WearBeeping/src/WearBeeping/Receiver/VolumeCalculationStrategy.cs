@@ -43,7 +43,7 @@ namespace WearBeeping.Impl.Receiver {
                 return minFreeVersionVolume;
             }
 
-            if (isDndMode && dndMode == DnDMode.All) {
+            if (isDndMode && (dndMode == DnDMode.All || dndMode == DnDMode.OnlyChime)) {
                 return volume;
             }
 

@@ -17,9 +17,7 @@ namespace WearBeeping.Impl
 
         public void SendFeedbackNotification(Context context, bool isFreeVersion)
         {
-            var notificationIntent = new Intent(Intent.ActionView);
-            var package = isFreeVersion ? "com.evlaren.hourlychime" : "com.evlaren.hourlychimepro";
-            notificationIntent.SetData(Android.Net.Uri.Parse($"market://details?id={package}"));
+            var notificationIntent = new Intent(context, typeof(EmojFeedbackActivity));
             var contentIntent = PendingIntent.GetActivity(context, 1, notificationIntent, PendingIntentFlags.OneShot);
             var builder = new Notification.Builder(context)
                 .SetSmallIcon(Resource.Drawable.bell)
