@@ -1,0 +1,43 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using StandIn;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace HourlyChime.Tests
+{
+    /// <summary>Installs an app on a new stand-in device and looks at what the device logged.</summary>
+    public static class Watch
+    {
+        public static void Install(Assembly app = null, int width = 320, int height = 320)
+        {
+            Device.Install(app ?? typeof(PhoneBeeping.MainActivity).Assembly, Path.Combine(Path.GetTempPath(), "hourlychime-tests", Guid.NewGuid().ToString()));
+            Device.ScreenWidth = width;
+            Device.ScreenHeight = height;
+        }
+
+        /// <summary>Starts the app from its launcher and closes What's New, as a first start shows it.</summary>
+        public static void StartToMainMenu()
+        {
+            Device.Start();
+            Device.Tap(160, 160);
+            Assert.IsType<WearBeeping.Impl.MainActivity>(Device.Top);
+        }
+
+        public static void Clear() => Device.LogLines.Clear();
+
+        public static bool Logged(string text) => Device.LogLines.Any(l => l.Contains(text));
+
+        public static void AssertLogged(string text) => Assert.True(Logged(text), $"not in the device log: {text}\n{string.Join("\n", Device.LogLines)}");
+
+        /// <summary>Taps the petal of a flower menu of n petals whose middle lies at the given angle (degrees, counter-clockwise from 3 o'clock).</summary>
+        public static void TapAt(double angle, int radius = 100)
+        {
+            var rad = angle * Math.PI / 180;
+            Device.Tap(160 + (float)(radius * Math.Cos(rad)), 160 - (float)(radius * Math.Sin(rad)));
+        }
+    }
+}
