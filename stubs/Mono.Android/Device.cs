@@ -72,6 +72,7 @@ namespace StandIn
                 }
                 AppContext = new Context();
             }
+            Android.Runtime.ResourceIdManager.UpdateIdValues();
         }
 
         public static void Log(string tag, string message)

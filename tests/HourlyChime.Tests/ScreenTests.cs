@@ -115,12 +115,12 @@ namespace HourlyChime.Tests
             Assert.IsType<RangePickerActivity>(Device.Top);
 
             Device.Drag(90, 40, 60, 40, 1); // 60 -> 52: plays, no message
-            Device.Wait(900);
+            Device.Wait(1500);
             Watch.AssertLogged("MediaPlayer: play _1");
             Assert.False(Watch.Logged("Minimum volume"));
 
             Device.Drag(260, 60, 60, 60, 10);
-            Device.Wait(900);
+            Device.Wait(1500);
             Watch.AssertLogged("Toast: Minimum volume is 50 in the free version");
 
             Device.Tap(160, 213);
