@@ -19,7 +19,7 @@ namespace WearBeeping.Common
 
         private readonly Context context;
 
-        private float volume = 40f;
+        private float volume = (float) (Math.Log(100 - 40) / Math.Log(100));
 
         private readonly AudioManager audioManager;
 
@@ -97,7 +97,7 @@ namespace WearBeeping.Common
 
         public ISound WithVolume(int vol)
         {
-            var newVol = (float) (Math.Log(100 - vol) / Math.Log(100));
+            var newVol = (float) (Math.Log(Math.Max(1, 100 - vol)) / Math.Log(100));
             volume = newVol;
             return this;
         }

@@ -159,12 +159,12 @@ namespace HourlyChime.Tests
             Watch.Install(typeof(TimePickerExample.MainActivity).Assembly);
             Device.Start();
 
-            Device.Drag(60, 40, 90, 40, 1); // two hours on
+            Device.Drag(90, 40, 60, 40, 1); // the ring follows the finger anticlockwise: two hours on
             Device.Tap(200, 140); // the minutes
-            Device.Drag(60, 40, 90, 40, 1); // five minutes on
+            Device.Drag(60, 40, 70, 40, 1); // clockwise by 10 degrees: 58 is nearest the top
             Device.Tap(160, 216);
 
-            Watch.AssertLogged("Toast: Selected time 02:05");
+            Watch.AssertLogged("Toast: Selected time 02:58");
         }
     }
 }

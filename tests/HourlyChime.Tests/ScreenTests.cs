@@ -63,6 +63,8 @@ namespace HourlyChime.Tests
         [Fact]
         public void MainMenuOpensHelpAndTheProPageAndExits()
         {
+            var icons = Icons.Instance(Device.AppContext); // as the main menu asks for them, just before it builds its menu
+            Assert.NotNull(icons.Vibrate); // the last one loaded
             Watch.StartToMainMenu();
 
             Watch.TapAt(HelpPetal);
@@ -86,6 +88,7 @@ namespace HourlyChime.Tests
         [Fact]
         public void EnabledTimeStoresTheHoursAndSetsTheAlarmsAgain()
         {
+            Watch.Install(height: 290); // a round watch whose screen is cut off at the bottom
             Watch.StartToMainMenu();
             Watch.TapAt(TimePetal);
             Assert.IsType<WorkingDateAndTimeActivity>(Device.Top);
@@ -93,7 +96,7 @@ namespace HourlyChime.Tests
             Device.Drag(60, 40, 90, 40, 1); // the ring: sleep 21 -> 19
             Device.Tap(195, 70); // Wake
             Device.Drag(90, 40, 60, 40, 1); // the ring: wake 07 -> 09
-            Device.Tap(160, 240); // Thursday
+            Device.Tap(160, 255); // Thursday, below its middle
             Watch.AssertLogged("Toast: Choosing days is a pro feature");
             Watch.Clear();
             Device.Tap(160, 160);
@@ -114,9 +117,12 @@ namespace HourlyChime.Tests
             Watch.TapAt(VolumePetal);
             Assert.IsType<RangePickerActivity>(Device.Top);
 
-            Device.Drag(90, 40, 60, 40, 1); // 60 -> 52: plays, no message
+            Device.Drag(60, 40, 260, 40, 1); // 60 -> 100
             Device.Wait(1500);
-            Watch.AssertLogged("MediaPlayer: play _1");
+            Watch.AssertLogged("MediaPlayer: play _1 volume 1.00/1.00");
+
+            Device.Drag(90, 40, 60, 40, 1); // 100 -> 92: plays, no message
+            Device.Wait(1500);
             Assert.False(Watch.Logged("Minimum volume"));
 
             Device.Drag(260, 60, 60, 60, 10);
@@ -164,6 +170,9 @@ namespace HourlyChime.Tests
             }
             Watch.TapAt(-18);
             Watch.AssertLogged("Toast: Vibration is off");
+            Device.Back();
+            Watch.TapAt(-45);
+            Assert.Same(Icons.Instance(Device.AppContext).HourlyVibrationOff, Watch.MenuOf(Device.Top).Items[1].Icon);
 
             Watch.TapAt(-234);
             Assert.IsType<VibrationLabActivity>(Device.Top);
@@ -178,11 +187,19 @@ namespace HourlyChime.Tests
             Watch.TapAt(-45);
             Watch.TapAt(-234);
             var hour = (DateTime.Now.Hour + 2) % 24;
+            var picked = -1;
+            Device.Top.FindViewById<Steps.Controls.VibrationLabControl>(Resource.Id.VibrationLab).OnNewTimeSelected += (sender, h) => picked = h;
 
-            Device.Drag(60, 40, 90, 40, 1); // two hours on
+            Device.Drag(90, 40, 60, 40, 1); // the ring follows the finger anticlockwise: two hours on
             Device.Tap(160, 232);
-
             Watch.AssertLogged($"Vibrator: vibrate [{string.Join(", ", VibrationUtil.GetVibrationPatternForHour(hour))}]");
+
+            Watch.Turn(356 - 15 * hour); // 00 is nearest the top
+            Device.Tap(160, 232);
+            Assert.Equal(0, picked);
+            Watch.Turn(-366); // on to -10 degrees: 23 is nearest
+            Device.Tap(160, 232);
+            Assert.Equal(23, picked);
         }
 
         [Fact]

@@ -17,6 +17,8 @@ namespace HourlyChime.Tests
             Device.Install(app ?? typeof(PhoneBeeping.MainActivity).Assembly, Path.Combine(Path.GetTempPath(), "hourlychime-tests", Guid.NewGuid().ToString()));
             Device.ScreenWidth = width;
             Device.ScreenHeight = height;
+            // a new device starts the app in a new process, with none of its statics set
+            typeof(WearBeeping.Impl.Icons).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
         }
 
         /// <summary>Starts the app from its launcher and closes What's New, as a first start shows it.</summary>
@@ -25,6 +27,22 @@ namespace HourlyChime.Tests
             Device.Start();
             Device.Tap(160, 160);
             Assert.IsType<WearBeeping.Impl.MainActivity>(Device.Top);
+        }
+
+        /// <summary>The menu that a screen built and shows.</summary>
+        public static Steps.Controls.Menu MenuOf(Android.App.Activity screen) =>
+            (Steps.Controls.Menu)screen.GetType().GetField("menu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(screen);
+
+        /// <summary>Turns a ring by drags across its top, a degree a pixel: anticlockwise, or clockwise where negative.</summary>
+        public static void Turn(int degrees)
+        {
+            while (degrees != 0)
+            {
+                var step = Math.Clamp(degrees, -250, 250);
+                var from = step > 0 ? 285 : 35;
+                Device.Drag(from, 40, from - step, 40, 1);
+                degrees -= step;
+            }
         }
 
         public static void Clear() => Device.LogLines.Clear();

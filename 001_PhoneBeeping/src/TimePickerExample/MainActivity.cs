@@ -13,7 +13,7 @@ namespace TimePickerExample
         {
             base.OnCreate(savedInstanceState);
 
-            var timePicker = new TimePicker(this);
+            var timePicker = new Steps.Controls.TimePicker(this);
             timePicker.OnNewTimeSelected += (sender, e) =>
                 Toast.MakeText(this, string.Format("Selected time {0:HH:mm}", e.SelectedTime), ToastLength.Short).Show();
 

@@ -274,11 +274,11 @@ namespace Steps.Controls
 
                 var movementDelta = (int)GetMovementDelta(e);
                 var deltaStepsCount = 0;
-                if (direction == MovementDirection.Clockwise)
+                if (direction == MovementDirection.AntiClockwise)
                 {
                     deltaStepsCount = -(int)(movementDelta / angleBetweenItems);
                 }
-                else if (direction == MovementDirection.AntiClockwise)
+                else if (direction == MovementDirection.Clockwise)
                 {
                     deltaStepsCount = (int)(movementDelta / angleBetweenItems);
                 }

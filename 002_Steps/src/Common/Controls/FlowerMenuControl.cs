@@ -453,7 +453,7 @@ namespace Steps.Controls
                         verticalLableAdjustment = CurrentLabelPaint.TextSize / 2 - mi.YAdjustmentForRangeValueItems - petalChinAdjustment;
                     }
 
-                    canvas.DrawTextOnPath(mi.Item.Label, path, 0, verticalLableAdjustment, CurrentLabelPaint);
+                    canvas.DrawTextOnPath(mi.Label, path, 0, verticalLableAdjustment, CurrentLabelPaint);
 
                     if (mi.Item.SecondaryLabel != null)
                     {
@@ -473,7 +473,7 @@ namespace Steps.Controls
                 }
                 else
                 {
-                    canvas.DrawText(mi.Item.Label, mi.LabelCenterX, mi.LabelCenterY - petalChinAdjustment, CurrentLabelPaint);
+                    canvas.DrawText(mi.Label, mi.LabelCenterX, mi.LabelCenterY - petalChinAdjustment, CurrentLabelPaint);
                 }
             }
         }
@@ -548,7 +548,6 @@ namespace Steps.Controls
                 if (mi.RangeValue != null)
                 {
                     petal.RangeAngle = itemAngle * ((float)petal.Item.RangeValue.Value / (float)petal.Item.RangeValue.MaxVal);
-                    petal.Item.Label = string.IsNullOrEmpty(mi.Label) ? mi.RangeValue.Value.ToString() : mi.Label;
                 }
                 petals.Add(petal);
                 menuItemCounter++;
@@ -562,6 +561,7 @@ namespace Steps.Controls
         public double AngleStart { get; set; }
         public double AngleEnd { get; set; }
         public double MiddleAngle { get; set; }
+        public string Label => Item.RangeValue != null && string.IsNullOrEmpty(Item.Label) ? Item.RangeValue.Value.ToString() : Item.Label;
         public int YAdjustmentForRangeValueItems
         {
             get

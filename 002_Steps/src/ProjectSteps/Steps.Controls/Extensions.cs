@@ -73,11 +73,11 @@ namespace Steps.Controls
 
             if (det > 0)
             {
-                return MovementDirection.AntiClockwise;
+                return MovementDirection.Clockwise;
             }
             else if (det < 0)
             {
-                return MovementDirection.Clockwise;
+                return MovementDirection.AntiClockwise;
             }
             else
             {

@@ -375,8 +375,8 @@ namespace Steps.Controls
             var restDiv = userRotationAngle / AngleBetweenItems; // integer division
             var ofSelectedItemAngle = userRotationAngle - (restDiv * AngleBetweenItems);
 
-            var index = ofSelectedItemAngle > (AngleBetweenItems / 2) ? restDiv + 1 : restDiv;
-            currentlySelectedItem = (index < 0) ? TotalItemsCount + index : index;
+            var index = ofSelectedItemAngle > (AngleBetweenItems / 2) ? restDiv + 1 : ofSelectedItemAngle < -(AngleBetweenItems / 2) ? restDiv - 1 : restDiv;
+            currentlySelectedItem = (index + TotalItemsCount) % TotalItemsCount;
 
             if (isHourMode)
             {

@@ -58,6 +58,11 @@ namespace Steps.Controls
 		{
 			this.menu = menu;
 			CalculateValues();
+			if (Width > 0)
+			{
+				OnSizeChanged(Width, Height, Width, Height);
+			}
+			Invalidate();
 		}
 
 		public int MenuRadius { get; set; }
@@ -113,6 +118,7 @@ namespace Steps.Controls
 		private void CalculateMenuItemsCooridnates()
 		{
 			var itemIndex = 0;
+			drawableItems.Clear();
 			var halfIconWidth = theme.IconSize / 2;
 			foreach (var item in menu.Items)
 			{
@@ -154,7 +160,7 @@ namespace Steps.Controls
 		private MenuItem GetMenuItemClicked(float x, float y)
 		{
 			var xWithContertPointAsOrigin = x - halfCanvasWidth;
-			var yWitConctertPointAsOrigin = canvasHeight / 2 - y;
+			var yWitConctertPointAsOrigin = halfCanvasWidth - y;
 			var distanceFromCenter = Math.Sqrt(xWithContertPointAsOrigin * xWithContertPointAsOrigin + yWitConctertPointAsOrigin * yWitConctertPointAsOrigin);
 			if (distanceFromCenter < MenuRadius && distanceFromCenter > MenuRadius - theme.MenuBackground.StrokeWidth)
 			{

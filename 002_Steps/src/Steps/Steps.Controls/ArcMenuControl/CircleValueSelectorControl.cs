@@ -148,7 +148,7 @@ namespace Steps.Controls {
 		{
 			MovementDirection movementDir = Extensions.GetMovementDirection(e, initialMotionX, initialMotionY, (int)centerPointX, (int)centerPointY);
 			movementDelta = (int)GetMovementDelta(e);
-			if ((int)movementDir == 0)
+			if (movementDir == MovementDirection.AntiClockwise)
 			{
 				angle = userRotationAngle + movementDelta;
 

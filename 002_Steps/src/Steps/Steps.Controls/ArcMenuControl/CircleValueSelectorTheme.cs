@@ -5,13 +5,38 @@ namespace Steps.Controls
 {
 	public class CircleValueSelectorTheme
 	{
-        public Color RulerColor { get; set; } = Color.ParseColor("#64B5F6");
+        private Color rulerColor = Color.ParseColor("#64B5F6");
+        public Color RulerColor
+		{
+			get { return rulerColor; }
+			set { rulerColor = value; RulerPaint.Color = value; }
+		}
         private Color selectedValueColor = Color.White;
-		public Color ValueColor { get; set; } = Color.ParseColor("#E3F2FD");
+		private Color valueColor = Color.ParseColor("#E3F2FD");
+		public Color ValueColor
+		{
+			get { return valueColor; }
+			set { valueColor = value; ValuePaint.Color = value; }
+		}
 
-		public int RulerTextSize { get; set; } = 20;
-		public int RulerSelectedValueTextSize { get; set; } = 38;
-		public int RulerMarginTop { get; set; } = 8;
+		private int rulerTextSize = 20;
+		public int RulerTextSize
+		{
+			get { return rulerTextSize; }
+			set { rulerTextSize = value; ValuePaint.TextSize = value; RulerPaint.StrokeWidth = RulerWidth; }
+		}
+		private int rulerSelectedValueTextSize = 38;
+		public int RulerSelectedValueTextSize
+		{
+			get { return rulerSelectedValueTextSize; }
+			set { rulerSelectedValueTextSize = value; SelectedValuePaint.TextSize = value; RulerPaint.StrokeWidth = RulerWidth; }
+		}
+		private int rulerMarginTop = 8;
+		public int RulerMarginTop
+		{
+			get { return rulerMarginTop; }
+			set { rulerMarginTop = value; RulerPaint.StrokeWidth = RulerWidth; }
+		}
 
 		internal Paint RulerPaint;
 		internal Paint SelectedValuePaint;

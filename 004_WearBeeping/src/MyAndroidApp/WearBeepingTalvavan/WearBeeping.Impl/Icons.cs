@@ -44,10 +44,10 @@ namespace WearBeeping.Impl
             HelpIcon = ctx.Resources.GetDrawable(Resource.Drawable.help);
         }
 
-        private async void Init(Context ctx)
+        private void Init(Context ctx)
         {
             InitMainScreenIcons(ctx);
-            await InitOtherIcons(ctx);
+            InitOtherIcons(ctx).Wait();
         }
 
         private Task InitOtherIcons(Context ctx)

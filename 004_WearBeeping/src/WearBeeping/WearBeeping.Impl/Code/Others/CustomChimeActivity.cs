@@ -42,7 +42,10 @@ namespace WearBeeping.Impl
         {
             base.OnResume();
 
-            userPreferences.Load(this);
+            if (menu == null)
+            {
+                userPreferences.Load(this);
+            }
             menuControl = FindViewById<FlowerMenuControl>(Resource.Id.FlowerMenu);
 
             var icons = Icons.Instance(this);
@@ -97,7 +100,7 @@ namespace WearBeeping.Impl
             }
             if(requestCode == SELECT_CUSTOM_INTERVAL_REQUEST_ID)
             {
-                userPreferences.Load(this);
+                userPreferences.CustomIntervalValue = new UserPreferences(this).CustomIntervalValue;
                 this.menu.Items[1].Label = CustomIntervalLabel;
                 menuControl.Invalidate();
             }

@@ -84,13 +84,13 @@ namespace WearBeeping.Impl
                     Finish();
                 }).And()
                 .MenuItem
-                .WithIcons(icons.HourlySoundOn)
+                .WithIcons(userPreferences.IsSoundEnabled ? icons.HourlySoundOn : icons.HourlySoundOff)
                 .WithLabel(SoundOnOffLabel)
                 .WhichIsDisabled(isFreeVersion)
                 .OnClick(OnSoundEnabledClick)
                 .OnDisabledClick(ShowProFeatureMessage).And
                 .MenuItem
-                .WithIcons(icons.HourlyVibrationOn)
+                .WithIcons(userPreferences.IsVibrationEnabled ? icons.HourlyVibrationOn : icons.HourlyVibrationOff)
                 .WithLabel(VirationOnOfLabel).
                 OnClick(OnVibrationOnOffClick).And
                 .MenuItem
