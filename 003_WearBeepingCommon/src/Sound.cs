@@ -61,6 +61,16 @@ namespace WearBeeping.Common
                 this.audioManager.SetStreamVolume(Android.Media.Stream.Music, maxVolume, VolumeNotificationFlags.PlaySound);
 
                 mediaPlayer = MediaPlayer.Create(context, resourceId);
+
+                mediaPlayer.Completion += (sender, args) =>
+                {
+                    audioManager.SetStreamVolume(Stream.Music, oldVolume, VolumeNotificationFlags.PlaySound);
+
+                    if (wasSilent)
+                        this.audioManager.AdjustStreamVolume(Android.Media.Stream.Music, Adjust.ToggleMute, VolumeNotificationFlags.PlaySound);
+
+                        Dispose();
+                };
             }
 
             mediaPlayer.SetVolume(1-volume, 1-volume);
@@ -70,16 +80,6 @@ namespace WearBeeping.Common
 
             if (vibrate && vibrationPattern.Length > 0)
                 vibrator.Vibrate(vibrationPattern, -1);
-
-            mediaPlayer.Completion += (sender, args) =>
-            {
-                audioManager.SetStreamVolume(Stream.Music, oldVolume, VolumeNotificationFlags.PlaySound);
-                
-                if (wasSilent)
-                    this.audioManager.AdjustStreamVolume(Android.Media.Stream.Music, Adjust.ToggleMute, VolumeNotificationFlags.PlaySound);
-
-                    Dispose();
-            };
         }
 
         public void Play(int vol, bool vibrate = true)

@@ -76,6 +76,20 @@ namespace HourlyChime.Tests
         }
 
         [Fact]
+        public void SoundPlayedAgainWhilePlayingGivesTheMusicStreamItsVolumeBack()
+        {
+            var audio = (AudioManager)Ctx.GetSystemService(Context.AudioService);
+            audio.SetStreamVolume(Stream.Music, 7, VolumeNotificationFlags.PlaySound);
+            var sound = new Sound(Ctx, WearBeeping.Impl.Resource.Raw._1);
+
+            sound.Play(60); // as the volume screen plays each new value
+            sound.Play(52);
+            Device.Wait(300);
+
+            Assert.Equal(7, audio.GetStreamVolume(Stream.Music));
+        }
+
+        [Fact]
         public void PaidVolumeFollowsTheDoNotDisturbModeAndTheMutedStream()
         {
             var strategy = new VolumeCalculationStrategy(Ctx, c => new MyNotificationManager(c), c => new MyAudioManager(c));
