@@ -19,7 +19,7 @@ namespace WearBeeping.Common
 
         private readonly Context context;
 
-        private float volume = (float) (Math.Log(100 - 40) / Math.Log(100));
+        private float volume;
 
         private readonly AudioManager audioManager;
 
@@ -33,6 +33,7 @@ namespace WearBeeping.Common
             this.context = context;
             vibrator = (Vibrator) context.GetSystemService(Context.VibratorService);
             this.audioManager = (AudioManager)context.GetSystemService(Context.AudioService);
+            WithVolume(40);
         }
 
         #endregion
@@ -69,7 +70,7 @@ namespace WearBeeping.Common
                     if (wasSilent)
                         this.audioManager.AdjustStreamVolume(Android.Media.Stream.Music, Adjust.ToggleMute, VolumeNotificationFlags.PlaySound);
 
-                        Dispose();
+                    Dispose();
                 };
             }
 
