@@ -121,8 +121,10 @@ namespace HourlyChime.Tests
             Device.Wait(1500);
             Watch.AssertLogged("MediaPlayer: play _1 volume 1.00/1.00");
 
+            Watch.Clear();
             Device.Drag(90, 40, 60, 40, 1); // 100 -> 92: plays, no message
             Device.Wait(1500);
+            Watch.AssertLogged("MediaPlayer: play _1");
             Assert.False(Watch.Logged("Minimum volume"));
 
             Device.Drag(260, 60, 60, 60, 10);
