@@ -117,7 +117,7 @@ namespace WearBeeping.Common
             }
             else
             {
-                var nextMinutes = ((int)now.Minute / nMinutes) * nMinutes + nMinutes;
+                var nextMinutes = (now.Minute / nMinutes) * nMinutes + nMinutes;
 
                 if (nextMinutes >= 60 || !IsHourOutOfSleepingHours(now.Hour))
                 {

@@ -98,8 +98,7 @@ namespace WearBeeping.Common
 
         public ISound WithVolume(int vol)
         {
-            var newVol = (float) (Math.Log(Math.Max(1, 100 - vol)) / Math.Log(100));
-            volume = newVol;
+            volume = (float) (Math.Log(Math.Max(1, 100 - vol)) / Math.Log(100));
             return this;
         }
 

@@ -22,8 +22,8 @@ namespace WearBeeping.Common
             var result = new List<long>();
             result.Add(0);
 
-            var countSingleBeep = (int) (hourFormart12/3);
-            var countDoubleBeep = (int) (hourFormart12%3);
+            var countSingleBeep = hourFormart12/3;
+            var countDoubleBeep = hourFormart12%3;
 
             for (var i = 0; i < countSingleBeep; i++)
             {
