@@ -5,7 +5,6 @@ using Android.Views;
 using Android.Graphics;
 using Android.Util;
 using Android.Runtime;
-using Steps.Controls;
 
 
 namespace Steps.Controls
@@ -19,7 +18,7 @@ namespace Steps.Controls
 		public int MenuMiddlePointAngle { get; set; } = 90;
 		private float menuArcStartAngle;
 		private float menuArcSweepAngle;
-		private double signleItemAngle;
+		private double singleItemAngle;
 		private List<DrawableMenuItem> drawableItems = new List<DrawableMenuItem>();
 		private double iconCenterRadius;
 		private float halfMenuWidth;
@@ -96,7 +95,7 @@ namespace Steps.Controls
 				MenuRadius = canvasWidth / 2;
 			}
 			CalculateValues();
-			CalculateMenuItemsCooridnates();
+			CalculateMenuItemsCoordinates();
 		}
 
 		private void CalculateValues()
@@ -107,22 +106,22 @@ namespace Steps.Controls
 			}
 
 			iconCenterRadius = MenuRadius - (theme.MenuItemTopMargin + theme.IconSize / 2);
-			signleItemAngle = 2 * Extensions.RadianToDegree(Math.Atan((2 * theme.MenuItemMargin + theme.IconSize / 2) / iconCenterRadius));
-			menuArcSweepAngle = (float)signleItemAngle * menu.Items.Count;
+			singleItemAngle = 2 * Extensions.RadianToDegree(Math.Atan((2 * theme.MenuItemMargin + theme.IconSize / 2) / iconCenterRadius));
+			menuArcSweepAngle = (float)singleItemAngle * menu.Items.Count;
 			menuArcStartAngle = MenuMiddlePointAngle - (menuArcSweepAngle / 2f);
 			halfMenuWidth = theme.MenuBackground.StrokeWidth / 2f;
 			menuTop = menuLeft = halfCanvasWidth - MenuRadius + halfMenuWidth;
 			menuBottom = menuRight = canvasWidth - (halfCanvasWidth - MenuRadius) - halfMenuWidth;
 		}
 
-		private void CalculateMenuItemsCooridnates()
+		private void CalculateMenuItemsCoordinates()
 		{
 			var itemIndex = 0;
 			drawableItems.Clear();
 			var halfIconWidth = theme.IconSize / 2;
 			foreach (var item in menu.Items)
 			{
-				double centerAngle = menuArcStartAngle + (2 * itemIndex + 1) * signleItemAngle / 2;
+				double centerAngle = menuArcStartAngle + (2 * itemIndex + 1) * singleItemAngle / 2;
 				var x = (int)halfCanvasWidth + (int)(iconCenterRadius * Math.Cos(Extensions.DegreeToRadian(centerAngle)));
 				var y = (int)halfCanvasWidth + (int)(iconCenterRadius * Math.Sin(Extensions.DegreeToRadian(centerAngle)));
 				item.Icon?.SetBounds(x - halfIconWidth, y - halfIconWidth, x + halfIconWidth, y + halfIconWidth);
@@ -159,19 +158,19 @@ namespace Steps.Controls
 
 		private MenuItem GetMenuItemClicked(float x, float y)
 		{
-			var xWithContertPointAsOrigin = x - halfCanvasWidth;
-			var yWitConctertPointAsOrigin = halfCanvasWidth - y;
-			var distanceFromCenter = Math.Sqrt(xWithContertPointAsOrigin * xWithContertPointAsOrigin + yWitConctertPointAsOrigin * yWitConctertPointAsOrigin);
+			var xWithCenterPointAsOrigin = x - halfCanvasWidth;
+			var yWithCenterPointAsOrigin = halfCanvasWidth - y;
+			var distanceFromCenter = Math.Sqrt(xWithCenterPointAsOrigin * xWithCenterPointAsOrigin + yWithCenterPointAsOrigin * yWithCenterPointAsOrigin);
 			if (distanceFromCenter < MenuRadius && distanceFromCenter > MenuRadius - theme.MenuBackground.StrokeWidth)
 			{
-				var angle = Math.Atan(xWithContertPointAsOrigin / yWitConctertPointAsOrigin);
+				var angle = Math.Atan(xWithCenterPointAsOrigin / yWithCenterPointAsOrigin);
 				var angleDegree = Extensions.RadianToDegree(angle);
-				var normalizedAngle = CalculateNormalizedAngle(angleDegree, xWithContertPointAsOrigin, yWitConctertPointAsOrigin);
+				var normalizedAngle = CalculateNormalizedAngle(angleDegree, xWithCenterPointAsOrigin, yWithCenterPointAsOrigin);
 
 				if (normalizedAngle > menuArcStartAngle && normalizedAngle < (menuArcStartAngle + menuArcSweepAngle))
 				{
 					normalizedAngle -= menuArcStartAngle;
-					var index = (int)(normalizedAngle / signleItemAngle);
+					var index = (int)(normalizedAngle / singleItemAngle);
 					return menu.Items[index];
 				}
 			}

@@ -116,9 +116,9 @@ namespace Steps.Controls {
 
 		public override bool OnTouchEvent(MotionEvent e)
 		{
-			var xWithContertPointAsOrigin = e.GetX() - canvasWidth / 2;
-			var yWitConctertPointAsOrigin = canvasHeight / 2 - e.GetY();
-			var distanceFromCenter = Math.Sqrt(xWithContertPointAsOrigin * xWithContertPointAsOrigin + yWitConctertPointAsOrigin * yWitConctertPointAsOrigin);
+			var xWithCenterPointAsOrigin = e.GetX() - canvasWidth / 2;
+			var yWithCenterPointAsOrigin = canvasHeight / 2 - e.GetY();
+			var distanceFromCenter = Math.Sqrt(xWithCenterPointAsOrigin * xWithCenterPointAsOrigin + yWithCenterPointAsOrigin * yWithCenterPointAsOrigin);
 			if (distanceFromCenter > (canvasWidth / 2 - theme.RulerWidth))
 			{
 				if (e.Action == MotionEventActions.Down)
