@@ -17,12 +17,12 @@ namespace Steps.Controls
         private Paint disabledRangeBackgroundPaint;
         private Paint enabledRangePaint;
         private Paint disabledRangePaint;
-        private double buttonRadiusRatio = 6.666666666666667;
+        private double buttonRadiusRatio = 20.0 / 3;
         private readonly IList<MenuItemPetal> petals = new List<MenuItemPetal>();
         private int buttonRadius;
         private int buttonX;
         private int buttonY;
-        private double rangeStrokeWidthRatio = 11.428571428571429;
+        private double rangeStrokeWidthRatio = 80.0 / 7;
         private Paint enabledBackgroundPaint;
         private Paint disabledBackgroundPaint;
         private Paint enabledPetalPaint;
@@ -38,9 +38,9 @@ namespace Steps.Controls
         private int width;
         private int height;
         private int iconSize;
-        private double iconSizeRatio = 13.333333333333334;
+        private double iconSizeRatio = 40.0 / 3;
         private int labelSize;
-        private double labelSizeRatio = 13.333333333333334;
+        private double labelSizeRatio = 40.0 / 3;
         private int chinOffset;
         private MenuItemPetal clickedPetal;
         private Path path;
@@ -362,17 +362,15 @@ namespace Steps.Controls
         {
             foreach (var mi in petals)
             {
-                var y2 = x + radius * Math.Cos(mi.AngleStart.DegreeToRadian());
-                var y3 = y - radius * Math.Sin(mi.AngleStart.DegreeToRadian());
-                mi.DeviderX = (float)y2;
-                mi.DeviderY = (float)y3;
+                mi.DeviderX = (float)(x + radius * Math.Cos(mi.AngleStart.DegreeToRadian()));
+                mi.DeviderY = (float)(y - radius * Math.Sin(mi.AngleStart.DegreeToRadian()));
             }
         }
 
         private MenuItemPetal GetClickedPetal(int x, int y)
         {
-            var gradus = (double)(buttonY - y) / (x - buttonX);
-            var angle = Math.Atan(gradus).RadianToDegree();
+            var tangent = (double)(buttonY - y) / (x - buttonX);
+            var angle = Math.Atan(tangent).RadianToDegree();
             if (x < buttonX)
             {
                 angle = -1 * (180 - angle);
@@ -403,9 +401,7 @@ namespace Steps.Controls
 
         private bool IsActionButtonClicked(float x, float y)
         {
-            var a = Math.Pow(x - buttonX, 2.0) + Math.Pow(y - buttonY, 2.0);
-            var b = Math.Pow(buttonRadius, 2.0);
-            return a < b;
+            return Math.Pow(x - buttonX, 2.0) + Math.Pow(y - buttonY, 2.0) < Math.Pow(buttonRadius, 2.0);
         }
 
         protected override void OnDraw(Canvas canvas)
@@ -547,7 +543,7 @@ namespace Steps.Controls
 
                 if (mi.RangeValue != null)
                 {
-                    petal.RangeAngle = itemAngle * ((float)petal.Item.RangeValue.Value / (float)petal.Item.RangeValue.MaxVal);
+                    petal.RangeAngle = itemAngle * ((float)petal.Item.RangeValue.Value / petal.Item.RangeValue.MaxVal);
                 }
                 petals.Add(petal);
                 menuItemCounter++;

@@ -176,7 +176,7 @@ namespace Steps.Controls
                 OkButtonIcon = Resources.GetDrawable(Resource.Drawable.done, null);
             }
 
-            angleBetweenItems = 360.0 / 100;
+            angleBetweenItems = 360.0 / maxValue;
 
             isInitialized = true;
         }
@@ -196,7 +196,7 @@ namespace Steps.Controls
                 h - stepProgressStrokeWidthScaledToViewSize / 2);
 
             selectionPaint.StrokeWidth = stepProgressStrokeWidthScaledToViewSize;
-            rulerSelectionEndsRadius = (int)(stepProgressStrokeWidthScaledToViewSize / 2);
+            rulerSelectionEndsRadius = stepProgressStrokeWidthScaledToViewSize / 2;
 
             var okButtonRadius = (int)(h / 7.0);
             var okButtonY = (int)(h / 1.5);

@@ -257,7 +257,7 @@ namespace Steps.Controls
             {
                 if (!isHourMode)
                 {
-                    return 5;
+                    return MINUTE_RULER_SCALE;
                 }
                 return 1;
             }
