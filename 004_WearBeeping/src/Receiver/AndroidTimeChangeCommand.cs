@@ -47,8 +47,7 @@ namespace WearBeeping.Impl.Receiver
                 }
                 else
                 {
-                    string message = "Stopping service";
-                    Microsoft.Azure.Mobile.Analytics.Analytics.TrackEvent(message,
+                    Microsoft.Azure.Mobile.Analytics.Analytics.TrackEvent("Stopping service",
                         new System.Collections.Generic.Dictionary<string, string>
                         {
                             { "Intent", intent.Action }

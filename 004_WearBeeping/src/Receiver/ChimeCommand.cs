@@ -39,12 +39,12 @@ namespace WearBeeping.Impl.Receiver
                     INotificationManager notificationManager = getNotificationManager(context);
                     VolumeCalculationStrategy volumeCalculationStrategy = new VolumeCalculationStrategy(context, getNotificationManager, getAudioManager);
 
-                    bool isSoundEnabled = intentAction == "hour_beep" ? userSettings.IsSoundEnabled : userSettings.IsCustomPeriodSoundEnabled;
+                    bool isSoundEnabled = intentAction == ScheduleService.HourIntentFilter ? userSettings.IsSoundEnabled : userSettings.IsCustomPeriodSoundEnabled;
                     int currentVolume = volumeCalculationStrategy.Execute(userSettings.IsFreeVersion, isSoundEnabled, userSettings.Volume, 
                         PlaySoundReceiver.MinVolumeWhenSystemMuted, userSettings.DnDMode);
                     bool canVibrate = !notificationManager.IsDnDMode || userSettings.DnDMode != DnDMode.OnlyChime;
 
-                    if (intentAction == "hour_beep")
+                    if (intentAction == ScheduleService.HourIntentFilter)
                     {
                         if (now.Minute == 0 && (!notificationManager.IsDnDMode || userSettings.DnDMode != DnDMode.Silent))
                         {
@@ -60,7 +60,7 @@ namespace WearBeeping.Impl.Receiver
 
                         scheduleService.ScheduleNextAwakeHourAlarm(context, userSettings);
                     }
-                    else if (intentAction == "half_hour_beep")
+                    else if (intentAction == ScheduleService.CustomIntervalIntentFilter)
                     {
                         if (userSettings.CustomIntervalValue != 0)
                         {
@@ -89,13 +89,13 @@ namespace WearBeeping.Impl.Receiver
         private void PlayHourlySound(Context context, int soundIndex, int volume, bool vibrationEnabled, VibrationModeEnum vibrationMode)
         {
             long[] vibrationPattern = VibrationUtil.GetVibrationPatternForHour(getCurrentTime().Hour, vibrationMode);
-            int soundResource = GerSoundResourceByIndexId(soundIndex);
+            int soundResource = GetSoundResourceByIndexId(soundIndex);
             ISound sound = getSoundByResource(context, soundResource);
             sound.WithVolume(volume).WithVibrationPattern(vibrationPattern);
             sound.Play(volume, vibrationEnabled);
         }
 
-        private int GerSoundResourceByIndexId(int soundIndex)
+        private int GetSoundResourceByIndexId(int soundIndex)
         {
             var reference =
                 typeof(Resource.Raw).GetField(string.Format("_{0}", soundIndex),

@@ -19,14 +19,14 @@ namespace WearBeeping.Impl.Receiver
         {
             var userSettings = new UserPreferences(context);
 
-            var userSetting = intent.GetIntExtra("type", 0);
-            if (userSetting == TimeChangedFailNotification)
+            var notificationType = intent.GetIntExtra("type", 0);
+            if (notificationType == TimeChangedFailNotification)
             {
                 notificationService.NotifyUserAboutDisablingServiceIfFreeVersion(context, userSettings.IsFreeVersion);
                 return;
             }
 
-            if (userSetting == TrialDaysElapsedFailNotification)
+            if (notificationType == TrialDaysElapsedFailNotification)
             {
                 notificationService.NofityUserThatTrialDaysHasBeenElapsed(context, userSettings.IsFreeVersion);
             }

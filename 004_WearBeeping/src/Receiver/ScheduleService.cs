@@ -80,10 +80,10 @@ namespace WearBeeping.Impl.Receiver {
             var pIntent = PendingIntent.GetBroadcast(context, CustomIntervalPendingIntentId, intent, PendingIntentFlags.CancelCurrent);
 
             var alarm = getAlarmService(context);
-            var clTargetTime = new CalendarUtil((int)userSettings.StartSleep.Hour, (int)userSettings.EndSleep.Hour)
+            var clTargetTime = new CalendarUtil(userSettings.StartSleep.Hour, userSettings.EndSleep.Hour)
                 .GetNextAwakeNMinutesOfAnHour(
                     getCurrentTime(),
-                    (int)userSettings.CustomIntervalValue,
+                    userSettings.CustomIntervalValue,
                     userSettings.WakeDays.ToArray());
             alarm.SetExact(AlarmType.RtcWakeup, clTargetTime.TimeInMillis, pIntent);
         }
@@ -93,7 +93,7 @@ namespace WearBeeping.Impl.Receiver {
             var pIntent = PendingIntent.GetBroadcast(context, HourlyPendingIntentId, intent, PendingIntentFlags.CancelCurrent);
             var alarm = getAlarmService(context);
 
-            var clTargetTime = new CalendarUtil((int)userSettings.StartSleep.Hour, (int)userSettings.EndSleep.Hour).GetClosestAwakeHour(getCurrentTime(), userSettings.WakeDays.ToArray());
+            var clTargetTime = new CalendarUtil(userSettings.StartSleep.Hour, userSettings.EndSleep.Hour).GetClosestAwakeHour(getCurrentTime(), userSettings.WakeDays.ToArray());
             alarm.SetExact(AlarmType.RtcWakeup, clTargetTime.TimeInMillis, pIntent);
         }
 
@@ -103,7 +103,7 @@ namespace WearBeeping.Impl.Receiver {
             PendingIntent pendingIntent = PendingIntent.GetBroadcast(context, HourlyChimeStopNotificationIntentId, intent, PendingIntentFlags.OneShot);
 
             IAlarmManager alarm = getAlarmService(context);
-            CalendarUtil cl = new CalendarUtil((int)userSettings.StartSleep.Hour, (int)userSettings.EndSleep.Hour);
+            CalendarUtil cl = new CalendarUtil(userSettings.StartSleep.Hour, userSettings.EndSleep.Hour);
             Java.Util.Calendar clTargetTime = cl.GetClosestAwakeHour(getCurrentTime());
             alarm.SetExact(AlarmType.RtcWakeup, clTargetTime.TimeInMillis, pendingIntent);
         }
@@ -114,7 +114,7 @@ namespace WearBeeping.Impl.Receiver {
             var pendingIntent = PendingIntent.GetBroadcast(context, HourlyChimeStopNotificationIntentId, intent, PendingIntentFlags.CancelCurrent);
 
             var alarm = getAlarmService(context);
-            var cl = new CalendarUtil((int)userSettings.StartSleep.Hour, (int)userSettings.EndSleep.Hour);
+            var cl = new CalendarUtil(userSettings.StartSleep.Hour, userSettings.EndSleep.Hour);
             var clTargetTime = cl.GetClosestAwakeHourIncludingNow(getCurrentTime());
 
             alarm.SetExact(AlarmType.RtcWakeup, clTargetTime.TimeInMillis, pendingIntent);
