@@ -14,7 +14,7 @@ namespace WearBeeping.Impl
         private int helpIndex = 1;
         private int lastHelpImageIndex = 5;
         private string helpFilePrefix = "help";
-        private ImageView imagView;
+        private ImageView imageView;
         protected override void OnCreate(Bundle savedInstanceState)
         {
             base.OnCreate(savedInstanceState);
@@ -24,12 +24,12 @@ namespace WearBeeping.Impl
             lastHelpImageIndex = Intent.GetIntExtra("last_image_index", 0);
 
             SetContentView(Resource.Layout.HelpDialog);
-            imagView = FindViewById<ImageView>(Resource.Id.ImageView);
-            imagView.SetImageDrawable(GetImageByIndex(helpIndex));
-            imagView.Click += ImagView_Click;
+            imageView = FindViewById<ImageView>(Resource.Id.ImageView);
+            imageView.SetImageDrawable(GetImageByIndex(helpIndex));
+            imageView.Click += ImageView_Click;
         }
 
-        private void ImagView_Click(object sender, System.EventArgs e)
+        private void ImageView_Click(object sender, System.EventArgs e)
         {
             if(helpIndex == lastHelpImageIndex)
             {
@@ -44,8 +44,8 @@ namespace WearBeeping.Impl
 
         private void UpdateImage()
         {
-            imagView.SetImageDrawable(GetImageByIndex(helpIndex));
-            imagView.Invalidate();
+            imageView.SetImageDrawable(GetImageByIndex(helpIndex));
+            imageView.Invalidate();
         }
 
         private Drawable GetImageByIndex(int index)

@@ -46,7 +46,7 @@ namespace WearBeeping.Impl
         private string PaidFeatureMessage => Resources.GetString(Resource.String.buy_pro_version_message);
         private string AudioLibraryLabel => Resources.GetString(Resource.String.audio_library_label);
         private string VibrationModeLabel => Resources.GetString(Resource.String.vibration_mode_label);
-        private string VirationOnOfLabel => Resources.GetString(Resource.String.hourly_vibration_label);
+        private string VibrationOnOffLabel => Resources.GetString(Resource.String.hourly_vibration_label);
         private string CurrentVibrationMode => userPreferences.HourlyVibrationMode.ToString();
         private string VibrationNotificationText
         {
@@ -54,11 +54,11 @@ namespace WearBeeping.Impl
             {
                 if (!userPreferences.IsVibrationEnabled)
                 {
-                    return Resources.GetString(Resource.String.vibration_turned_off); ;
+                    return Resources.GetString(Resource.String.vibration_turned_off);
                 }
                 else
                 {
-                    return Resources.GetString(Resource.String.vibration_turned_on); ;
+                    return Resources.GetString(Resource.String.vibration_turned_on);
                 }
             }
         }
@@ -91,7 +91,7 @@ namespace WearBeeping.Impl
                 .OnDisabledClick(ShowProFeatureMessage).And
                 .MenuItem
                 .WithIcons(userPreferences.IsVibrationEnabled ? icons.HourlyVibrationOn : icons.HourlyVibrationOff)
-                .WithLabel(VirationOnOfLabel).
+                .WithLabel(VibrationOnOffLabel).
                 OnClick(OnVibrationOnOffClick).And
                 .MenuItem
                 .WithIcons(icons.AudioLibrary)
@@ -198,8 +198,8 @@ namespace WearBeeping.Impl
                 userPreferences.HourlyVibrationMode = userPreferences.HourlyVibrationMode == VibrationModeEnum.Single ? VibrationModeEnum.Double : userPreferences.HourlyVibrationMode == VibrationModeEnum.Double ? VibrationModeEnum.Pattern : VibrationModeEnum.Single;
                 (sender as MenuItem).SecondaryLabel = CurrentVibrationMode;
                 menuControl.Invalidate();
-                var virationPattern = VibrationUtil.GetVibrationPatternForHour(4, userPreferences.HourlyVibrationMode);
-                vibrator.Vibrate(virationPattern, -1);
+                var vibrationPattern = VibrationUtil.GetVibrationPatternForHour(4, userPreferences.HourlyVibrationMode);
+                vibrator.Vibrate(vibrationPattern, -1);
             }
         }
     }

@@ -135,7 +135,7 @@ namespace WearBeeping.Impl
 
         #endregion Enabled Time
 
-        #region Braces
+        #region Settings, Help and Pro
 
         private string ProVersionLabel
         {
@@ -161,7 +161,7 @@ namespace WearBeeping.Impl
             }
         }
 
-        #endregion Braces
+        #endregion Settings, Help and Pro
 
         #endregion Labels
 
@@ -176,7 +176,7 @@ namespace WearBeeping.Impl
             UninstallFreeVersion();
             SetContentView(Resource.Layout.RoundMain);
 
-            LoadUserPrefereces();
+            LoadUserPreferences();
             ScheduleAlarms();
 
             var icons = Icons.Instance(this);
@@ -260,7 +260,7 @@ namespace WearBeeping.Impl
         {
             base.OnResume();
 
-            LoadUserPrefereces();
+            LoadUserPreferences();
             menuControl.SetMenu(menu);
             menuControl.Invalidate();
         }
@@ -276,7 +276,7 @@ namespace WearBeeping.Impl
             }
         }
 
-        private void LoadUserPrefereces()
+        private void LoadUserPreferences()
         {
             userPreferences.Load(this);
             userPreferences.IsFreeVersion = isFreeVersion;
@@ -366,7 +366,7 @@ namespace WearBeeping.Impl
                     currentlyEditingItem.Label = VolumeLabel;
                     break;
                 case SETTINGS_MENU_REQUEST:
-                    LoadUserPrefereces();
+                    LoadUserPreferences();
                     break;
                 default:
                     break;

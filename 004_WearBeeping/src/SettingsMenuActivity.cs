@@ -55,7 +55,7 @@ namespace WearBeeping.Impl
         {
             get { return this.Resources.GetString(Resource.String.rate_app_label); }
         }
-        private string HouclyChimeSettingsLabel
+        private string HourlyChimeSettingsLabel
         {
             get { return this.Resources.GetString(Resource.String.hourly_chime_settings_label); }
         }
@@ -107,8 +107,8 @@ namespace WearBeeping.Impl
                           .OnDisabledClick(ShowProFeatureMessage)
                       .And.MenuItem
                           .WithIcons(icons.HourlyChime)
-                          .WithLabel(HouclyChimeSettingsLabel)
-                          .OnClick(HourclyChimeSettingsOnClick)
+                          .WithLabel(HourlyChimeSettingsLabel)
+                          .OnClick(HourlyChimeSettingsOnClick)
                       .And.MenuItem
                           .WithIcons(icons.DnDMode)
                           .WithLabel(DnDModeSettingsLabel)
@@ -132,7 +132,7 @@ namespace WearBeeping.Impl
             userPreferences.Store(this);
         }
 
-        private void HourclyChimeSettingsOnClick(object sender, EventArgs e)
+        private void HourlyChimeSettingsOnClick(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(HourlyChimeSettingsActivity));
             intent.SetIsFreeVersion(this.isFreeVersion);
@@ -163,7 +163,7 @@ namespace WearBeeping.Impl
                 return;
             switch (requestCode)
             {
-                case 6:
+                case CUSTOM_INTERVAL_REQUEST:
                     userPreferences.Load(this);
                     this.menu.Items[0].Icon = this.CustomIntervalSoundIconOnOff;
                     menuControl.SetMenu(menu);
@@ -189,7 +189,7 @@ namespace WearBeeping.Impl
         private void OnCustomChimeClick(object sender, EventArgs e)
         {
             Intent intent = new Intent(this, typeof(CustomChimeActivity));
-            StartActivityForResult(intent, 6);
+            StartActivityForResult(intent, CUSTOM_INTERVAL_REQUEST);
         }
     }
 }

@@ -22,12 +22,12 @@ namespace WearBeeping
             if(!sounds.ContainsKey(index))
             {             
                 var fieldInfo = typeof(Resource.Raw).GetField(string.Format("_{0}", index), BindingFlags.Static | BindingFlags.Public);
-                int reaSoundId = Resource.Raw._1;
+                int soundId = Resource.Raw._1;
                 if (fieldInfo != null)
                 {
-                    reaSoundId = (int)fieldInfo.GetValue(null);
+                    soundId = (int)fieldInfo.GetValue(null);
                 }
-                sounds.Add(index, new Sound(context, reaSoundId));
+                sounds.Add(index, new Sound(context, soundId));
             }
 
             return sounds[index];

@@ -21,7 +21,7 @@ namespace WearBeeping.Impl
 			var vibrationLabControl = FindViewById<VibrationLabControl>(Resource.Id.VibrationLab);
 			vibrationLabControl.OkIcon = icons.Vibrate;
 			//use system time
-			vibrationLabControl.CurrentTime = (System.DateTime.Now);
+			vibrationLabControl.CurrentTime = System.DateTime.Now;
 
 			var vibrator = (Vibrator)this.GetSystemService(Context.VibratorService);
             vibrationLabControl.OnNewTimeSelected += (sender, newValue) =>

@@ -10,7 +10,7 @@ namespace WearBeeping.Impl
     [Activity(Label = "WhatsNewActivity")]
     public class WhatsNewActivity : BaseActivity
     {
-        ImageView imagView;
+        ImageView imageView;
         int whatsNewIndex = 1;
         int lastWhatsNewImageIndex = 1;
 
@@ -20,12 +20,12 @@ namespace WearBeeping.Impl
 
             SetContentView(Resource.Layout.WhatsNewDialog);
 
-            imagView = FindViewById<ImageView>(Resource.Id.ImageView);
-            imagView.SetImageDrawable(GetImageByIndex(whatsNewIndex));
-            imagView.Click += ImagView_Click;
+            imageView = FindViewById<ImageView>(Resource.Id.ImageView);
+            imageView.SetImageDrawable(GetImageByIndex(whatsNewIndex));
+            imageView.Click += ImageView_Click;
         }
 
-        private void ImagView_Click(object sender, EventArgs e)
+        private void ImageView_Click(object sender, EventArgs e)
         {
             if (whatsNewIndex == lastWhatsNewImageIndex)
             {
@@ -45,8 +45,8 @@ namespace WearBeeping.Impl
 
         void UpdateImage()
         {
-            imagView.SetImageDrawable(GetImageByIndex(whatsNewIndex));
-            imagView.Invalidate();
+            imageView.SetImageDrawable(GetImageByIndex(whatsNewIndex));
+            imageView.Invalidate();
         }
 
         Android.Graphics.Drawables.Drawable GetImageByIndex(int index)

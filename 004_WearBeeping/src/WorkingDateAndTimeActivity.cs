@@ -94,18 +94,18 @@ namespace WearBeeping.Impl
             okButton.IconSize = screenSize.X / 8;
             okButton.OnClick += OkButton_Click;
 
-            RoundButtonTheme button1Theme = new RoundButtonTheme();
-            button1Theme.CenterX = screenSize.X / 2;
-            button1Theme.CenterY = screenSize.X / 2;
-            button1Theme.Color = Color.ParseColor("#2196F3");
-            Paint button1Paint = new Paint()
+            RoundButtonTheme okButtonTheme = new RoundButtonTheme();
+            okButtonTheme.CenterX = screenSize.X / 2;
+            okButtonTheme.CenterY = screenSize.X / 2;
+            okButtonTheme.Color = Color.ParseColor("#2196F3");
+            Paint okButtonPressedPaint = new Paint()
             {
                 Color = Color.ParseColor("#2196F3")
             };
-            button1Theme.PressedPaint = button1Paint;
-            button1Theme.DropShadow = true;
-            button1Theme.Size = screenSize.X / 4;
-            okButton.SetTheme(button1Theme);
+            okButtonTheme.PressedPaint = okButtonPressedPaint;
+            okButtonTheme.DropShadow = true;
+            okButtonTheme.Size = screenSize.X / 4;
+            okButton.SetTheme(okButtonTheme);
 
             InitWeekDays(screenSize);
         }
