@@ -81,8 +81,8 @@ namespace HourlyChime.Tests
             Watch.AssertLogged("Analytics: event \"Get Pro clicked\"");
 
             Device.Tap(160, 160);
-            Assert.IsType<PhoneBeeping.MainActivity>(Device.Top);
             Watch.AssertLogged("finished WearBeeping.Impl.MainActivity");
+            Assert.Null(Device.Top); // the launcher finished when it started the watch's screens
         }
 
         [Fact]

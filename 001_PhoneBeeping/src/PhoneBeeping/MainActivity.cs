@@ -34,6 +34,7 @@ namespace PhoneBeeping
 				// For small screens use Wear
 				intent = new Intent(this, typeof(WearBeeping.Impl.MainActivity)); 
 				StartActivity(intent); 
+				Finish();
 			}
 			else
 			{
