@@ -41,7 +41,7 @@ namespace WearBeeping.Common
         {
             var calendar = InitCalendarWith0Seconds(now);
 
-            for (int i = 1; i < 7; i++)
+            for (int i = 1; i <= 7; i++)
             {
                 calendar.Add(CalendarField.DayOfYear, 1);
                 if (enabledDays.Contains(calendar.Get(CalendarField.DayOfWeek)))

@@ -48,6 +48,7 @@ namespace HourlyChime.Tests
             var calendar = new CalendarUtil(21, 7);
             Assert.Equal(new DateTime(2026, 12, 14, 7, 0, 0), At(calendar.GetClosestAwakeHour(Friday.AddHours(10), new[] { 2 })));
             Assert.Equal(Friday.AddHours(11), At(calendar.GetClosestAwakeHour(Friday.AddHours(10), new[] { 2, 6 })));
+            Assert.Equal(Friday.AddDays(7).AddHours(7), At(calendar.GetClosestAwakeHour(Friday.AddHours(20).AddMinutes(15), new[] { 6 })));
         }
 
         [Fact]
