@@ -67,8 +67,8 @@ namespace Steps.Controls {
 		public int SelectedValue { get; set; }
 		public bool RestrictRotationToMinAndMax { get; set; }
 
-		private int AngleBetweenItems { get { return 360 / (MaxValue - MinValue); } }
-		private int MaxAngle { get { return (MaxValue - MinValue) * AngleBetweenItems; } }
+		private double AngleBetweenItems { get { return 360.0 / (MaxValue - MinValue + 1); } }
+		private int MaxAngle { get { return (int)((MaxValue - MinValue) * AngleBetweenItems); } }
 
 		private void Initialize()
 		{
@@ -77,7 +77,7 @@ namespace Steps.Controls {
 
 		private void PreCalculation()
 		{
-			userRotationAngle = (SelectedValue - MinValue) * AngleBetweenItems;
+			userRotationAngle = (int)((SelectedValue - MinValue) * AngleBetweenItems);
 			firstItemAngle = SelectedItemAngle + userRotationAngle;
 			Rect textBounds = new Rect();
 			theme.ValuePaint.GetTextBounds("0", 0, 1, textBounds);
@@ -158,7 +158,7 @@ namespace Steps.Controls {
 				}
 				else if (angle >= 360)
 				{
-					angle = userRotationAngle - 360;
+					angle -= 360;
 				}
 			}
 			else
@@ -180,9 +180,9 @@ namespace Steps.Controls {
 		private void UpdateSelectedItemAndFirstItemAngle()
 		{
 			firstItemAngle = SelectedItemAngle + userRotationAngle;
-			int newValueFloored = (userRotationAngle / AngleBetweenItems) + MinValue;
+			int newValueFloored = (int)(userRotationAngle / AngleBetweenItems) + MinValue;
 			int newValueCandidate = userRotationAngle - ((newValueFloored - MinValue) * AngleBetweenItems) > (AngleBetweenItems / 2) ? newValueFloored + 1 : newValueFloored;
-			newValue = newValueCandidate < MinValue ? MaxValue + newValueCandidate : newValueCandidate;
+			newValue = newValueCandidate < MinValue ? MaxValue + 1 + newValueCandidate - MinValue : newValueCandidate;
 
 			if (newValue != SelectedValue)
 				SelectedItemChanged?.Invoke(this, newValue);

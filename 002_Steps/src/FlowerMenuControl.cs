@@ -121,7 +121,7 @@ namespace Steps.Controls
             }
         }
 
-        private int itemAngle;
+        private float itemAngle;
 
         public FlowerMenuControl(IntPtr javaReference, Android.Runtime.JniHandleOwnership transfer) : base(javaReference, transfer)
         {
@@ -377,7 +377,7 @@ namespace Steps.Controls
             }
             foreach (var mi in petals)
             {
-                if (angle < mi.AngleStart && angle > mi.AngleEnd)
+                if (angle <= mi.AngleStart && angle > mi.AngleEnd)
                 {
                     return mi;
                 }
@@ -533,7 +533,7 @@ namespace Steps.Controls
         private void InitPetals()
         {
             petals.Clear();
-            itemAngle = 360 / menu.Items.Count;
+            itemAngle = 360f / menu.Items.Count;
             var firstAngleStart = 90;
             var menuItemCounter = 0;
             foreach (var mi in menu.Items)

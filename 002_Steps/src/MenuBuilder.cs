@@ -4,7 +4,6 @@ namespace Steps.Controls
 {
     public class MenuBuilder
 	{
-		private readonly IList<MenuItem> menuItems = new List<MenuItem>();
 		private readonly IList<MenuItemBuilder> itemBuilders = new List<MenuItemBuilder>();
 		private ActionButtonBuilder actionButonBuilder;
 		private bool highlightClickedItems;
@@ -58,6 +57,7 @@ namespace Steps.Controls
 
 		public Menu Build()
 		{
+			var menuItems = new List<MenuItem>();
 			foreach (var itemBuilder in itemBuilders)
 			{
 				menuItems.Add(itemBuilder.Build());

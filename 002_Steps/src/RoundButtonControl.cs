@@ -88,6 +88,11 @@ namespace Steps.Controls
             }
             else
             {
+                if (e.Action == MotionEventActions.Up)
+                {
+                    isButtonPressed = false;
+                    Invalidate();
+                }
                 return false;
             }
         }
@@ -161,6 +166,7 @@ namespace Steps.Controls
             {
                 _color = value;
                 Paint.Color = _color;
+                PressedPaint.Color = _color;
             }
         }
 

@@ -186,28 +186,28 @@ namespace Steps.Controls
             Line3and4Paint.TextSize = (float)(Height * Line3And4TextSizePercent);
 
             var textBounds = new Rect();
-            currentTimeTextPaint.GetTextBounds(Line1, 0, Line1.Length, textBounds);
+            Line1and2Paint.GetTextBounds(Line1, 0, Line1.Length, textBounds);
             line1Rect = new Rect(
                 circleX - (textBounds.Width() / 2),
                 (int)(Height * Line1YPercent),
                 circleX + (textBounds.Width() / 2),
                 (int)(Height * Line1YPercent) + textBounds.Height());
 
-            currentTimeTextPaint.GetTextBounds(Line2, 0, Line2.Length, textBounds);
+            Line1and2Paint.GetTextBounds(Line2, 0, Line2.Length, textBounds);
             line2Rect = new Rect(
                 circleX - (textBounds.Width() / 2),
                 (int)(Height * Line2YPercent),
                 circleX + (textBounds.Width() / 2),
                 (int)(Height * Line2YPercent) + textBounds.Height());
 
-            currentTimeTextPaint.GetTextBounds(Line3, 0, Line3.Length, textBounds);
+            Line3and4Paint.GetTextBounds(Line3, 0, Line3.Length, textBounds);
             line3Rect = new Rect(
                 circleX - (textBounds.Width() / 2),
                 (int)(Height * Line3YPercent),
                 circleX + (textBounds.Width() / 2),
                 (int)(Height * Line3YPercent) + textBounds.Height());
 
-            currentTimeTextPaint.GetTextBounds(Line4, 0, Line4.Length, textBounds);
+            Line3and4Paint.GetTextBounds(Line4, 0, Line4.Length, textBounds);
             line4Rect = new Rect(
                 circleX - (textBounds.Width() / 2),
                 (int)(Height * Line4YPercent),

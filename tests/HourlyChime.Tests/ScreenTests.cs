@@ -92,6 +92,9 @@ namespace HourlyChime.Tests
             Watch.StartToMainMenu();
             Watch.TapAt(TimePetal);
             Assert.IsType<WorkingDateAndTimeActivity>(Device.Top);
+            var unpressed = Watch.ScreenBelowItsMiddle();
+            Device.Drag(160, 160, 160, 215, 3); // OK pressed, then released away from it
+            Assert.Equal(unpressed, Watch.ScreenBelowItsMiddle());
 
             Device.Drag(60, 40, 90, 40, 1); // the ring: sleep 21 -> 19
             Device.Tap(195, 70); // Wake
@@ -151,6 +154,9 @@ namespace HourlyChime.Tests
             Watch.TapAt(100); // rate, across the border
             Watch.AssertLogged("intent for another app: android.intent.action.VIEW market://details?id=com.evlaren.hourlychime");
             Watch.AssertLogged("Analytics: event \"Rating app clicked\"");
+            Watch.Clear();
+            Device.Tap(160, 60); // exactly above the middle: the first petal, custom interval
+            Watch.AssertLogged("Toast: This is a paid feature");
 
             Device.Tap(160, 160);
             Assert.IsType<WearBeeping.Impl.MainActivity>(Device.Top);
@@ -191,6 +197,8 @@ namespace HourlyChime.Tests
             var hour = (DateTime.Now.Hour + 2) % 24;
             var picked = -1;
             Device.Top.FindViewById<Steps.Controls.VibrationLabControl>(Resource.Id.VibrationLab).OnNewTimeSelected += (sender, h) => picked = h;
+            var screen = Watch.Screen(); // the first help line is drawn from a fifth of the height down
+            Assert.Contains(Enumerable.Range(100, 120), x => Enumerable.Range(64, 8).Any(y => screen.GetPixel(x, y).Red > 200));
 
             Device.Drag(90, 40, 60, 40, 1); // the ring follows the finger anticlockwise: two hours on
             Device.Tap(160, 232);

@@ -45,6 +45,21 @@ namespace HourlyChime.Tests
             }
         }
 
+        /// <summary>The screen as the device draws it.</summary>
+        public static SkiaSharp.SKBitmap Screen()
+        {
+            var file = Path.Combine(Path.GetTempPath(), "hourlychime-tests", Guid.NewGuid() + ".png");
+            Device.Shot(file);
+            return SkiaSharp.SKBitmap.Decode(file);
+        }
+
+        /// <summary>The screen's pixels below its middle, where no toast is drawn.</summary>
+        public static byte[] ScreenBelowItsMiddle()
+        {
+            var screen = Screen();
+            return screen.Bytes.Skip(screen.RowBytes * screen.Height / 2).ToArray();
+        }
+
         public static void Clear() => Device.LogLines.Clear();
 
         public static bool Logged(string text) => Device.LogLines.Any(l => l.Contains(text));
